@@ -220,6 +220,13 @@ public class GameControllerScript : MonoBehaviour
                 jackpotAnimTimer2 = 0;
             }
             jackpotTimer += Time.deltaTime;
+            if (jackpotTimer > 3.0f)
+            {
+                totalJackpots++;
+                reelController.addToBank = 50;
+                SoundEffectsHelper.Instance.WinCashSound();
+                gameState = "AddToBank";
+            }
         }
         else
         {
