@@ -12,6 +12,7 @@ public class ServiceTests
         Canvas popUpCanvas = scene.achievements.AchievementPopUpCanvas.GetComponent<Canvas>();
         GameControllerScript.totalJackpots = 1;
         GameControllerScript.bank = 600;
+        scene.achievements.featuresPlayed = 3;
         scene.achievements.CheckAchievements();
         Assert.Equal("JACKPOT WINNER", popUp.text);
         scene.Run(1);
@@ -33,6 +34,7 @@ public class ServiceTests
             Assert.Equal(1f, scene.achievements.AchievementImage[unlocked].GetComponent<Image>().color.a);
         }
         Assert.Equal(0.1f, scene.achievements.AchievementImage[9].GetComponent<Image>().color.a);
+        Assert.Equal(3, scene.achievements.featuresPlayed);
     }
 
     [Fact]
