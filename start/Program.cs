@@ -103,9 +103,14 @@ public static class Program
         {
             parts.Add("open: " + open);
         }
+        if (scene.achievements.AchievementPopUpCanvas.GetComponent<UnityEngine.Canvas>().enabled)
+        {
+            parts.Add("achievement " + scene.achievements.PopUpText.GetComponent<Text>().text);
+        }
         if (scene.achievements.AchievementCanvas.GetComponent<UnityEngine.Canvas>().enabled)
         {
-            parts.Add("progress: " + string.Join(" | ", scene.achievements.AchievementProgressText.Select(t => t.GetComponent<Text>().text.Replace("\n", ""))));
+            IEnumerable<string> slots = Enumerable.Range(0, 12).Select(i => scene.achievements.AchievementImage[i].GetComponent<Image>().color.a == 1f ? "unlocked" : scene.achievements.AchievementProgressText[i].GetComponent<Text>().text.Replace("\n", ""));
+            parts.Add("achievements: " + string.Join(" | ", slots));
         }
         return string.Join("  ", parts);
     }

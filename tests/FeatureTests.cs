@@ -7,8 +7,7 @@ public class FeatureTests
 {
     static Scene FeatureGame(int feature)
     {
-        Scene scene = Play.NewGame();
-        GameControllerScript.plays = 5;
+        Scene scene = Play.Playing();
         scene.StartFeature(feature);
         return scene;
     }
@@ -25,8 +24,7 @@ public class FeatureTests
     [Fact]
     public void ThreeFeatureSymbolsRunTheBoardAndStartOneFeature()
     {
-        Scene scene = Play.NewGame();
-        GameControllerScript.plays = 5;
+        Scene scene = Play.Playing();
         scene.SetReels(10, 2, 3);
         scene.reels.CheckWinAfterSpin();
         scene.Run(0.1f);

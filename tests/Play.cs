@@ -40,6 +40,14 @@ public static class Play
         return Restart(folder);
     }
 
+    /// <summary>A new game with five plays left, as after the first spins.</summary>
+    public static Scene Playing()
+    {
+        Scene scene = NewGame();
+        GameControllerScript.plays = 5;
+        return scene;
+    }
+
     /// <summary>The game started again on the given data folder, as after closing the app.</summary>
     public static Scene Restart(string folder)
     {

@@ -31,8 +31,7 @@ public class ReelTests
     [Fact]
     public void AJackpotLineIsPaidCountedAndOffersItsShare()
     {
-        Scene scene = Play.NewGame();
-        GameControllerScript.plays = 5;
+        Scene scene = Play.Playing();
         scene.SetReels(14, 14, 14);
         scene.reels.CheckWinAfterSpin();
         scene.Run(1);
@@ -45,8 +44,7 @@ public class ReelTests
     [Fact]
     public void AHeldReelStaysStillAndCollectCancelsTheHolds()
     {
-        Scene scene = Play.NewGame();
-        GameControllerScript.plays = 5;
+        Scene scene = Play.Playing();
         GameControllerScript.gameState = "IdleHold";
         scene.Press("hold1");
         scene.Press("hold2");
@@ -67,8 +65,7 @@ public class ReelTests
     [Fact]
     public void ThreeHoldsInARowOnOnePairSpinIntoThatLine()
     {
-        Scene scene = Play.NewGame();
-        GameControllerScript.plays = 5;
+        Scene scene = Play.Playing();
         scene.SetReels(16, 16, 0);
         Play.Set(scene.reels, "holdsInARow", 3);
         Play.Set(scene.reels, "holdingValue1", 5);
@@ -85,8 +82,7 @@ public class ReelTests
     [Fact]
     public void NudgesMoveAReelOneSymbolAndALineMadeByNudgingPays()
     {
-        Scene scene = Play.NewGame();
-        GameControllerScript.plays = 5;
+        Scene scene = Play.Playing();
         GameControllerScript.gameState = "RandomNudges";
         scene.Press("start");
         Assert.InRange(GameControllerScript.nudges, 1, 5);
@@ -114,8 +110,7 @@ public class ReelTests
     [Fact]
     public void StartWithNoHoldAfterTheHoldOfferSpinsIntoThePairsLine()
     {
-        Scene scene = Play.NewGame();
-        GameControllerScript.plays = 5;
+        Scene scene = Play.Playing();
         scene.SetReels(16, 16, 0);
         GameControllerScript.gameState = "Nudges";
         GameControllerScript.nudges = 1;
