@@ -153,9 +153,10 @@ namespace UnityEngine
 
         static Dictionary<string, string> Values()
         {
-            if (values == null || loadedFrom != FilePath)
+            string path = FilePath;
+            if (values == null || loadedFrom != path)
             {
-                loadedFrom = FilePath;
+                loadedFrom = path;
                 values = new Dictionary<string, string>();
                 if (File.Exists(loadedFrom))
                 {
