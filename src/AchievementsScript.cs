@@ -429,11 +429,11 @@ public class AchievementsScript : MonoBehaviour
     /// </summary>
     public void LoadAchievementData()
     {
-        if (File.Exists(Application.persistentDataPath + ("achievements.dat")))
+        if (File.Exists(Application.persistentDataPath + ("/achievements.dat")))
         {
             // Open File
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + ("achievements.dat"), FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + ("/achievements.dat"), FileMode.Open);
             // The cast requires the stored object to be an AchievementsData. The arrays are taken
             // as stored and replace the 12- and 9-element defaults.
             AchievementsData data = (AchievementsData)bf.Deserialize(file);
@@ -473,7 +473,7 @@ public class AchievementsScript : MonoBehaviour
     {
         // Open/new File
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(Application.persistentDataPath + ("achievements.dat"));
+        FileStream file = File.Create(Application.persistentDataPath + ("/achievements.dat"));
         AchievementsData data = new AchievementsData();
 
         // Save Variables

@@ -1139,7 +1139,8 @@ public class ReelControllerScript : MonoBehaviour
         if (GameControllerScript.gameState == "GoToGameOver")
         {
             lcdText.text = "YOU RAN OUT OF PLAYS";
-            if (GameControllerScript.bank > PlayerPrefs.GetInt("HighScore") && (GameControllerScript.gameModeInt == 1))
+            bool newHighScore = GameControllerScript.bank > PlayerPrefs.GetInt("HighScore");
+            if (newHighScore && (GameControllerScript.gameModeInt == 1))
             {
                 PlayerPrefs.SetInt("HighScore", GameControllerScript.bank);
                 GameControllerScript.highScore = GameControllerScript.bank;
@@ -1160,7 +1161,7 @@ public class ReelControllerScript : MonoBehaviour
             {
                 gameOverBankText.text = "You scored: £" + GameControllerScript.bank;
                 gameOverHighScoreText.text = "Current High Score: £" + GameControllerScript.highScore;
-                if (GameControllerScript.bank == GameControllerScript.highScore)
+                if (newHighScore)
                 {
                     gameOverHighScoreText.text = "New High Score! £" + GameControllerScript.highScore;
                 }

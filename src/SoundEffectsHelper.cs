@@ -116,7 +116,7 @@ public class SoundEffectsHelper : MonoBehaviour
 
         if (AudioListener.volume == 0.00f)
         {
-            AudioListener.volume = 100;
+            AudioListener.volume = 1;
         }
         else
         {

@@ -107,6 +107,10 @@ public static class Program
         {
             parts.Add("achievement " + scene.achievements.PopUpText.GetComponent<Text>().text);
         }
+        if (scene.game.ChallengeGameOverCanvas.GetComponent<UnityEngine.Canvas>().enabled)
+        {
+            parts.Add(scene.reels.GameOverBankText.GetComponent<Text>().text + ", " + scene.reels.GameOverHighScoreText.GetComponent<Text>().text);
+        }
         if (scene.achievements.AchievementCanvas.GetComponent<UnityEngine.Canvas>().enabled)
         {
             IEnumerable<string> slots = Enumerable.Range(0, 12).Select(i => scene.achievements.AchievementImage[i].GetComponent<Image>().color.a == 1f ? "unlocked" : scene.achievements.AchievementProgressText[i].GetComponent<Text>().text.Replace("\n", ""));

@@ -130,7 +130,7 @@ namespace UnityEngine
                     folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "FruitMachine");
                 }
                 Directory.CreateDirectory(folder);
-                return Path.TrimEndingDirectorySeparator(folder) + Path.DirectorySeparatorChar;
+                return Path.TrimEndingDirectorySeparator(folder);
             }
         }
 
@@ -148,7 +148,7 @@ namespace UnityEngine
 
         static string FilePath
         {
-            get { return Application.persistentDataPath + "playerprefs.txt"; }
+            get { return Path.Combine(Application.persistentDataPath, "playerprefs.txt"); }
         }
 
         static Dictionary<string, string> Values()

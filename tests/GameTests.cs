@@ -193,7 +193,7 @@ public class GameTests
         scene = Play.Restart(Play.Folder);
         Assert.Equal(0f, AudioListener.volume);
         scene.Press("mute");
-        Assert.Equal(100f, AudioListener.volume);
+        Assert.Equal(1f, AudioListener.volume);
         Assert.Contains("sound: holdSound", Play.Printed(scene.sounds.HoldSound));
         scene.Press("mute");
         Assert.Equal(0f, AudioListener.volume);

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -28,6 +29,7 @@ public class ServiceTests
         Assert.Equal("420 /\n1000", scene.achievements.AchievementProgressText[2].GetComponent<Text>().text);
         Assert.Equal("", scene.achievements.AchievementProgressText[7].GetComponent<Text>().text);
 
+        Assert.True(File.Exists(Path.Combine(Play.Folder, "achievements.dat")));
         scene = Play.Restart(Play.Folder);
         foreach (int unlocked in new[] { 0, 7, 8 })
         {
