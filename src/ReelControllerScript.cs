@@ -1197,36 +1197,36 @@ public class ReelControllerScript : MonoBehaviour
                             GameControllerScript.gameState = "JackpotRepeat";
                             SoundEffectsHelper.Instance.WinCash2Sound();
                             addtoBankStartTimer = 0.0f;
-                            GameObject hc3 = GameObject.Find("RepeatLoop");
-                            AudioSource netrunner3 = hc3.GetComponent<AudioSource>();
-                            netrunner3.Play();
+                            GameObject repeatLoop = GameObject.Find("RepeatLoop");
+                            AudioSource repeatLoopSource = repeatLoop.GetComponent<AudioSource>();
+                            repeatLoopSource.Play();
                         }
                         else if (GameControllerScript.shockwaveRepeat == true && GameControllerScript.plays > 0)
                         {
                             GameControllerScript.gameState = "ShockwaveRepeat";
                             SoundEffectsHelper.Instance.WinCash2Sound();
                             addtoBankStartTimer = 0.0f;
-                            GameObject hc3 = GameObject.Find("RepeatLoop");
-                            AudioSource netrunner3 = hc3.GetComponent<AudioSource>();
-                            netrunner3.Play();
+                            GameObject repeatLoop = GameObject.Find("RepeatLoop");
+                            AudioSource repeatLoopSource = repeatLoop.GetComponent<AudioSource>();
+                            repeatLoopSource.Play();
                         }
                         else if (GameControllerScript.thunderstormRepeat == true && GameControllerScript.plays > 0)
                         {
                             GameControllerScript.gameState = "ThunderstormRepeat";
                             SoundEffectsHelper.Instance.WinCash2Sound();
                             addtoBankStartTimer = 0.0f;
-                            GameObject hc3 = GameObject.Find("RepeatLoop");
-                            AudioSource netrunner3 = hc3.GetComponent<AudioSource>();
-                            netrunner3.Play();
+                            GameObject repeatLoop = GameObject.Find("RepeatLoop");
+                            AudioSource repeatLoopSource = repeatLoop.GetComponent<AudioSource>();
+                            repeatLoopSource.Play();
                         }
                         else if (GameControllerScript.winSeriesRepeat == true && GameControllerScript.plays > 0)
                         {
                             GameControllerScript.gameState = "WinSeriesRepeat";
                             SoundEffectsHelper.Instance.WinCash2Sound();
                             addtoBankStartTimer = 0.0f;
-                            GameObject hc3 = GameObject.Find("RepeatLoop");
-                            AudioSource netrunner3 = hc3.GetComponent<AudioSource>();
-                            netrunner3.Play();
+                            GameObject repeatLoop = GameObject.Find("RepeatLoop");
+                            AudioSource repeatLoopSource = repeatLoop.GetComponent<AudioSource>();
+                            repeatLoopSource.Play();
                         }
                         else
                         {
@@ -1742,9 +1742,9 @@ public class ReelControllerScript : MonoBehaviour
                 if (GameControllerScript.nudges <= 0)
                 {
                     GameControllerScript.gameState = "Idle";
-                    GameObject hc3 = GameObject.Find("NudgeMusic");
-                    AudioSource netrunner3 = hc3.GetComponent<AudioSource>();
-                    netrunner3.Stop();
+                    GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+                    AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+                    nudgeMusicSource.Stop();
                 }
                 else
                 {
@@ -1780,9 +1780,9 @@ public class ReelControllerScript : MonoBehaviour
                 if (GameControllerScript.nudges <= 0)
                 {
                     GameControllerScript.gameState = "Idle";
-                    GameObject hc3 = GameObject.Find("NudgeMusic");
-                    AudioSource netrunner3 = hc3.GetComponent<AudioSource>();
-                    netrunner3.Stop();
+                    GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+                    AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+                    nudgeMusicSource.Stop();
                 }
                 else
                 {
@@ -1818,9 +1818,9 @@ public class ReelControllerScript : MonoBehaviour
                     if (GameControllerScript.nudges <= 0)
                     {
                         GameControllerScript.gameState = "Idle";
-                        GameObject hc3 = GameObject.Find("NudgeMusic");
-                        AudioSource netrunner3 = hc3.GetComponent<AudioSource>();
-                        netrunner3.Stop();
+                        GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+                        AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+                        nudgeMusicSource.Stop();
                     }
                     else
                     {
@@ -2436,9 +2436,9 @@ public class ReelControllerScript : MonoBehaviour
         }
         if (GameControllerScript.gameState == "WinSeriesRepeat")
         {
-            GameObject netrunner3 = GameObject.Find("RepeatLoop");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject repeatLoop = GameObject.Find("RepeatLoop");
+            AudioSource repeatLoopSource = repeatLoop.GetComponent<AudioSource>();
+            repeatLoopSource.Stop();
             if (repeatYes)
             {
                 GameControllerScript.gameState = "WinSeriesStart";
@@ -2453,9 +2453,9 @@ public class ReelControllerScript : MonoBehaviour
         }
         if (GameControllerScript.gameState == "ShockwaveRepeat")
         {
-            GameObject netrunner3 = GameObject.Find("RepeatLoop");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject repeatLoop = GameObject.Find("RepeatLoop");
+            AudioSource repeatLoopSource = repeatLoop.GetComponent<AudioSource>();
+            repeatLoopSource.Stop();
             if (repeatYes)
             {
                 trailController.featurePickerAmount = 12;
@@ -2471,9 +2471,9 @@ public class ReelControllerScript : MonoBehaviour
         }
         if (GameControllerScript.gameState == "ThunderstormRepeat")
         {
-            GameObject netrunner3 = GameObject.Find("RepeatLoop");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject repeatLoop = GameObject.Find("RepeatLoop");
+            AudioSource repeatLoopSource = repeatLoop.GetComponent<AudioSource>();
+            repeatLoopSource.Stop();
             if (repeatYes)
             {
                 trailController.featurePickerAmount = 12;
@@ -2489,9 +2489,9 @@ public class ReelControllerScript : MonoBehaviour
         }
         if (GameControllerScript.gameState == "JackpotRepeat")
         {
-            GameObject netrunner3 = GameObject.Find("RepeatLoop");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject repeatLoop = GameObject.Find("RepeatLoop");
+            AudioSource repeatLoopSource = repeatLoop.GetComponent<AudioSource>();
+            repeatLoopSource.Stop();
             if (repeatYes)
             {
                 SoundEffectsHelper.Instance.JackpotSound();
@@ -2509,9 +2509,9 @@ public class ReelControllerScript : MonoBehaviour
         if (GameControllerScript.gameState == "SkillNudges")
         {
             GameControllerScript.gameState = "Nudges";
-            GameObject netrunner3 = GameObject.Find("NudgeMusic");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Play();
+            GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+            AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+            nudgeMusicSource.Play();
         }
         if (GameControllerScript.gameState == "RandomNudges")
         {
@@ -2537,9 +2537,9 @@ public class ReelControllerScript : MonoBehaviour
                 GameControllerScript.nudges = 5;
             }
             GameControllerScript.gameState = "Nudges";
-            GameObject netrunner3 = GameObject.Find("NudgeMusic");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Play();
+            GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+            AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+            nudgeMusicSource.Play();
         }
     }
     public void NudgeReel1()
@@ -2666,9 +2666,9 @@ public class ReelControllerScript : MonoBehaviour
         {
             Timer.StopTimer();
             Timer.ResetTimer();
-            GameObject netrunner3 = GameObject.Find("NudgeMusic");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+            AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+            nudgeMusicSource.Stop();
             trailController.nudgeTimerBool = false;
             GameControllerScript.nudges = 0;
             if (reel1Array[tempReel1Pos, 0] == 1)
@@ -2781,9 +2781,9 @@ public class ReelControllerScript : MonoBehaviour
         {
             Timer.StopTimer();
             Timer.ResetTimer();
-            GameObject netrunner3 = GameObject.Find("NudgeMusic");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+            AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+            nudgeMusicSource.Stop();
             trailController.nudgeTimerBool = false;
             GameControllerScript.nudges = 0;
             if (reel1Array[tempReel1Pos, 0] == 1)
@@ -2892,9 +2892,9 @@ public class ReelControllerScript : MonoBehaviour
         {
             GameControllerScript.featureTrailStarted = true;
             Clear3Holds();
-            GameObject netrunner3 = GameObject.Find("NudgeMusic");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+            AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+            nudgeMusicSource.Stop();
             SoundEffectsHelper.Instance.ExchangeSound();
             flashReelTimerLength = 2.0f;
             flashIconReel1bool = true;
@@ -2914,9 +2914,9 @@ public class ReelControllerScript : MonoBehaviour
         {
             Timer.StopTimer();
             Timer.ResetTimer();
-            GameObject netrunner3 = GameObject.Find("NudgeMusic");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+            AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+            nudgeMusicSource.Stop();
             trailController.nudgeTimerBool = false;
             GameControllerScript.nudges = 0;
             if (reel1Array[tempReel1Pos, 0] == 1)
@@ -2975,9 +2975,9 @@ public class ReelControllerScript : MonoBehaviour
             }
             if (reel1Array[tempReel1Pos, 0] == 10)
             {
-                GameObject netrunner5 = GameObject.Find("FeatureMusic");
-                AudioSource netrunner6 = netrunner5.GetComponent<AudioSource>();
-                netrunner6.Stop();
+                GameObject featureMusic = GameObject.Find("FeatureMusic");
+                AudioSource featureMusicSource = featureMusic.GetComponent<AudioSource>();
+                featureMusicSource.Stop();
                 GameControllerScript.gameState = "JackpotAnim";
                 jackpotWonBool = true;
                 gameController.GAsendJackpot();
@@ -2995,9 +2995,9 @@ public class ReelControllerScript : MonoBehaviour
             {
                 GameControllerScript.featureTrailStarted = true;
                 Clear3Holds();
-                GameObject netrunner3 = GameObject.Find("NudgeMusic");
-                AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-                netrunner4.Stop();
+                GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+                AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+                nudgeMusicSource.Stop();
                 if (GameControllerScript.trail1 < 20)
                 {
                     trail1tempMax = 8;                }
@@ -3060,9 +3060,9 @@ public class ReelControllerScript : MonoBehaviour
         {
             GameControllerScript.featureTrailStarted = true;
             addToTrail1 = 0;
-            GameObject netrunner3 = GameObject.Find("NudgeMusic");
-            AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-            netrunner4.Stop();
+            GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+            AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+            nudgeMusicSource.Stop();
             if (GameControllerScript.trail1 < 20)
             {
                 trail1tempMax = GameControllerScript.trail1;
@@ -3085,9 +3085,9 @@ public class ReelControllerScript : MonoBehaviour
         {
             nudgesImage[l].color = redDark2;
         }
-        GameObject netrunner5 = GameObject.Find("FeatureMusic");
-        AudioSource netrunner6 = netrunner5.GetComponent<AudioSource>();
-        netrunner6.Stop();
+        GameObject featureMusic = GameObject.Find("FeatureMusic");
+        AudioSource featureMusicSource = featureMusic.GetComponent<AudioSource>();
+        featureMusicSource.Stop();
         hold1Button.image.color = redDark;
         hold2Button.image.color = redDark;
         hold3Button.image.color = redDark;
@@ -3110,9 +3110,9 @@ public class ReelControllerScript : MonoBehaviour
             }
             if (nudgeType == 1)
             {
-                GameObject netrunner3 = GameObject.Find("NudgeMusic");
-                AudioSource netrunner4 = netrunner3.GetComponent<AudioSource>();
-                netrunner4.Play();
+                GameObject nudgeMusic = GameObject.Find("NudgeMusic");
+                AudioSource nudgeMusicSource = nudgeMusic.GetComponent<AudioSource>();
+                nudgeMusicSource.Play();
                 GameControllerScript.nudges = UnityEngine.Random.Range(1, 6);
                 GameControllerScript.gameState = "Nudges";
                 hadNudges = true;
@@ -3344,9 +3344,9 @@ public class ReelControllerScript : MonoBehaviour
         {
             nudgesImage[l].color = redDark2;
         }
-        GameObject netrunner5 = GameObject.Find("FeatureMusic");
-        AudioSource netrunner6 = netrunner5.GetComponent<AudioSource>();
-        netrunner6.Stop();
+        GameObject featureMusic = GameObject.Find("FeatureMusic");
+        AudioSource featureMusicSource = featureMusic.GetComponent<AudioSource>();
+        featureMusicSource.Stop();
         hold1Button.image.color = redDark;
         hold2Button.image.color = redDark;
         hold3Button.image.color = redDark;
