@@ -230,9 +230,9 @@ public class ReelControllerScript : MonoBehaviour
     int superHoldPos1 = 1;
     int superHoldPos2 = 1;
     int superHoldPos3 = 1;
-    bool superHoldNugeDown1 = true;
-    bool superHoldNugeDown2 = true;
-    bool superHoldNugeDown3 = true;
+    bool superHoldNudgeDown1 = true;
+    bool superHoldNudgeDown2 = true;
+    bool superHoldNudgeDown3 = true;
     bool superHoldHold1;
     bool superHoldHold2;
     bool superHoldHold3;
@@ -395,9 +395,9 @@ public class ReelControllerScript : MonoBehaviour
     private int bounceUpDownCounter1;
     private int bounceUpDownCounter2;
     private int bounceUpDownCounter3;
-    private bool bounceRee1Up = true;
-    private bool bounceRee2Up = true;
-    private bool bounceRee3Up = true;
+    private bool bounceReel1Up = true;
+    private bool bounceReel2Up = true;
+    private bool bounceReel3Up = true;
     private float bounceUpMax = 20;
     private float bounceDownMax = -20;
     private int bounceStrength = 10;
@@ -423,9 +423,9 @@ public class ReelControllerScript : MonoBehaviour
         superHoldPos2 = 1;
         superHoldPos3 = 1;
         superHoldTimer = 0.0f;
-        superHoldNugeDown1 = true;
-        superHoldNugeDown2 = true;
-        superHoldNugeDown3 = true;
+        superHoldNudgeDown1 = true;
+        superHoldNudgeDown2 = true;
+        superHoldNudgeDown3 = true;
         superHoldHold1 = false;
         superHoldHold2 = false;
         superHoldHold3 = false;
@@ -1609,32 +1609,32 @@ public class ReelControllerScript : MonoBehaviour
             spinSpeed = 10;
             if (superHoldPos1 == 3)
             {
-                superHoldNugeDown1 = true;
+                superHoldNudgeDown1 = true;
             }
             if (superHoldPos2 == 3)
             {
-                superHoldNugeDown2 = true;
+                superHoldNudgeDown2 = true;
             }
             if (superHoldPos3 == 3)
             {
-                superHoldNugeDown3 = true;
+                superHoldNudgeDown3 = true;
             }
             if (superHoldPos1 == -1)
             {
-                superHoldNugeDown1 = false;
+                superHoldNudgeDown1 = false;
             }
             if (superHoldPos2 == -1)
             {
-                superHoldNugeDown2 = false;
+                superHoldNudgeDown2 = false;
             }
             if (superHoldPos3 == -1)
             {
-                superHoldNugeDown3 = false;
+                superHoldNudgeDown3 = false;
             }
             
             if (!superHoldPauseBool)
             {
-                if (superHoldNugeDown1 && !superHoldHold1)
+                if (superHoldNudgeDown1 && !superHoldHold1)
                 {
                     if (currentSpin1 < nudgeLength)
                     {
@@ -1647,7 +1647,7 @@ public class ReelControllerScript : MonoBehaviour
                         currentSpin1 = 0;
                     }
                 }
-                if (!superHoldNugeDown1 && !superHoldHold1)
+                if (!superHoldNudgeDown1 && !superHoldHold1)
                 {
                     if (currentSpin1 < nudgeLength)
                     {
@@ -1660,7 +1660,7 @@ public class ReelControllerScript : MonoBehaviour
                         currentSpin1 = 0;
                     }
                 }
-                if (superHoldNugeDown2 && !superHoldHold2)
+                if (superHoldNudgeDown2 && !superHoldHold2)
                 {
                     if (currentSpin2 < nudgeLength)
                     {
@@ -1673,7 +1673,7 @@ public class ReelControllerScript : MonoBehaviour
                         currentSpin2 = 0;
                     }
                 }
-                if (!superHoldNugeDown2 && !superHoldHold2)
+                if (!superHoldNudgeDown2 && !superHoldHold2)
                 {
                     if (currentSpin2 < nudgeLength)
                     {
@@ -1686,7 +1686,7 @@ public class ReelControllerScript : MonoBehaviour
                         currentSpin2 = 0;
                     }
                 }
-                if (superHoldNugeDown3 && !superHoldHold3)
+                if (superHoldNudgeDown3 && !superHoldHold3)
                 {
                     if (currentSpin3 < nudgeLength)
                     {
@@ -1699,7 +1699,7 @@ public class ReelControllerScript : MonoBehaviour
                         currentSpin3 = 0;
                     }
                 }
-                if (!superHoldNugeDown3 && !superHoldHold3)
+                if (!superHoldNudgeDown3 && !superHoldHold3)
                 {
                     if (currentSpin3 < nudgeLength)
                     {
@@ -2067,7 +2067,7 @@ public class ReelControllerScript : MonoBehaviour
         bounceReel1Timer = 0;
         bounces1 = bounceAmount;
         bounceUpDownCounter1 = 0;
-        bounceRee1Up = true;
+        bounceReel1Up = true;
         bounceReel1bool = true;
 
     }
@@ -2077,7 +2077,7 @@ public class ReelControllerScript : MonoBehaviour
         bounceReel2Timer = 0;
         bounces2 = bounceAmount;
         bounceUpDownCounter2 = 0;
-        bounceRee2Up = true;
+        bounceReel2Up = true;
         bounceReel2bool = true;
     }
 
@@ -2086,7 +2086,7 @@ public class ReelControllerScript : MonoBehaviour
         bounceReel3Timer = 0;
         bounces3 = bounceAmount;
         bounceUpDownCounter3 = 0;
-        bounceRee3Up = true;
+        bounceReel3Up = true;
         bounceReel3bool = true;
     }
 
@@ -2098,7 +2098,7 @@ public class ReelControllerScript : MonoBehaviour
             nudgePos1 = reel1[i].transform.position;
             if (bounces1 > 0)
             {
-                if (bounceRee1Up == true)
+                if (bounceReel1Up == true)
                 {
                     nudgePos1.y += bounceStrength;
                 }
@@ -2109,7 +2109,7 @@ public class ReelControllerScript : MonoBehaviour
             }
             else
             {
-                if (bounceRee1Up == true)
+                if (bounceReel1Up == true)
                 {
                     nudgePos1.y += bounceStrength;
                 }
@@ -2130,7 +2130,7 @@ public class ReelControllerScript : MonoBehaviour
 
             nudgePos1 = reel1[i].transform.position;
         }
-        if (bounceRee1Up == true)
+        if (bounceReel1Up == true)
         {
             bounceUpDownCounter1 += bounceStrength;
         }
@@ -2138,14 +2138,14 @@ public class ReelControllerScript : MonoBehaviour
         {
             bounceUpDownCounter1 -= bounceStrength;
         }
-        if ((bounceRee1Up == true) && bounceUpDownCounter1 > bounceUpMax)
+        if ((bounceReel1Up == true) && bounceUpDownCounter1 > bounceUpMax)
         {
-            bounceRee1Up = false;
+            bounceReel1Up = false;
             bounces1--;
         }
-        if ((bounceRee1Up == false) && bounceUpDownCounter1 < bounceDownMax)
+        if ((bounceReel1Up == false) && bounceUpDownCounter1 < bounceDownMax)
         {
-            bounceRee1Up = true;
+            bounceReel1Up = true;
             bounces1--;
         }
     }
@@ -2157,7 +2157,7 @@ public class ReelControllerScript : MonoBehaviour
             nudgePos2 = reel2[i].transform.position;
             if (bounces2 > 0)
             {
-                if (bounceRee2Up == true)
+                if (bounceReel2Up == true)
                 {
                     nudgePos2.y += bounceStrength;
                 }
@@ -2168,7 +2168,7 @@ public class ReelControllerScript : MonoBehaviour
             }
             else
             {
-                if (bounceRee2Up == true)
+                if (bounceReel2Up == true)
                 {
                     nudgePos2.y += bounceStrength;
                 }
@@ -2189,7 +2189,7 @@ public class ReelControllerScript : MonoBehaviour
 
             nudgePos2 = reel2[i].transform.position;
         }
-        if (bounceRee2Up == true)
+        if (bounceReel2Up == true)
         {
             bounceUpDownCounter2 += bounceStrength;
         }
@@ -2197,14 +2197,14 @@ public class ReelControllerScript : MonoBehaviour
         {
             bounceUpDownCounter2 -= bounceStrength;
         }
-        if ((bounceRee2Up == true) && bounceUpDownCounter2 > bounceUpMax)
+        if ((bounceReel2Up == true) && bounceUpDownCounter2 > bounceUpMax)
         {
-            bounceRee2Up = false;
+            bounceReel2Up = false;
             bounces2--;
         }
-        if ((bounceRee2Up == false) && bounceUpDownCounter2 < bounceDownMax)
+        if ((bounceReel2Up == false) && bounceUpDownCounter2 < bounceDownMax)
         {
-            bounceRee2Up = true;
+            bounceReel2Up = true;
             bounces2--;
         }
     }
@@ -2216,7 +2216,7 @@ public class ReelControllerScript : MonoBehaviour
             nudgePos3 = reel3[i].transform.position;
             if (bounces3 > 0)
             {
-                if (bounceRee3Up == true)
+                if (bounceReel3Up == true)
                 {
                     nudgePos3.y += bounceStrength;
                 }
@@ -2227,7 +2227,7 @@ public class ReelControllerScript : MonoBehaviour
             }
             else
             {
-                if (bounceRee3Up == true)
+                if (bounceReel3Up == true)
                 {
                     nudgePos3.y += bounceStrength;
                 }
@@ -2248,7 +2248,7 @@ public class ReelControllerScript : MonoBehaviour
 
             nudgePos3 = reel3[i].transform.position;
         }
-        if (bounceRee3Up == true)
+        if (bounceReel3Up == true)
         {
             bounceUpDownCounter3 += bounceStrength;
         }
@@ -2256,14 +2256,14 @@ public class ReelControllerScript : MonoBehaviour
         {
             bounceUpDownCounter3 -= bounceStrength;
         }
-        if ((bounceRee3Up == true) && bounceUpDownCounter3 > bounceUpMax)
+        if ((bounceReel3Up == true) && bounceUpDownCounter3 > bounceUpMax)
         {
-            bounceRee3Up = false;
+            bounceReel3Up = false;
             bounces3--;
         }
-        if ((bounceRee3Up == false) && bounceUpDownCounter3 < bounceDownMax)
+        if ((bounceReel3Up == false) && bounceUpDownCounter3 < bounceDownMax)
         {
-            bounceRee3Up = true;
+            bounceReel3Up = true;
             bounces3--;
         }
     }
@@ -4809,9 +4809,9 @@ public class ReelControllerScript : MonoBehaviour
         superHoldPos2 = 1;
         superHoldPos3 = 1;
         superHoldTimer = 0.0f;
-        superHoldNugeDown1 = true;
-        superHoldNugeDown2 = true;
-        superHoldNugeDown3 = true;
+        superHoldNudgeDown1 = true;
+        superHoldNudgeDown2 = true;
+        superHoldNudgeDown3 = true;
         superHoldHold1 = false;
         superHoldHold2 = false;
         superHoldHold3 = false;
