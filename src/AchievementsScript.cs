@@ -98,9 +98,9 @@ public class AchievementsScript : MonoBehaviour
             achievementProgressText[i] = AchievementProgressText[i].GetComponent<Text>();
         }
 
-        achievementPopUpCanvas = AchievementPopUpCanvas.GetComponent<Canvas>() as Canvas;
+        achievementPopUpCanvas = AchievementPopUpCanvas.GetComponent<Canvas>();
         achievementPopUpCanvasGroup = AchievementPopUpCanvasGroup.GetComponent<CanvasGroup>();
-        achievementCanvas = AchievementCanvas.GetComponent<Canvas>() as Canvas;
+        achievementCanvas = AchievementCanvas.GetComponent<Canvas>();
 
         popUpText = PopUpText.GetComponent<Text>();
 
