@@ -11,16 +11,16 @@ using UnityEngine.UI;
 public class TimerScript : MonoBehaviour {
     public float _elapsedSeconds = 8.0f; //Countdown start time in seconds.
     public GameObject TimerText;
-    Text timerTextMesh;
+    Text timerText;
     public static bool isRunning; //This is your timer's state.  It will determine if your stopwatch is running or not.
     bool wasRunningLastUpdate; //This check allows you to record the time since the last update.
     float _timeLastUpdate;
     public bool timeOut;
 
     void Start() {
-        timerTextMesh = TimerText.GetComponent<Text>();
+        timerText = TimerText.GetComponent<Text>();
         InvokeRepeating("updateTextMesh", 0, 0.2f);
-        timerTextMesh.enabled = false;
+        timerText.enabled = false;
 
     }
 
@@ -28,7 +28,7 @@ public class TimerScript : MonoBehaviour {
 
         isRunning = true;
         timeOut = false;
-        timerTextMesh.enabled = true;
+        timerText.enabled = true;
         
 
     }
@@ -37,7 +37,7 @@ public class TimerScript : MonoBehaviour {
     {
 
         _elapsedSeconds = 8.0f;
-        timerTextMesh.enabled = false;
+        timerText.enabled = false;
 
 
     }
@@ -47,7 +47,7 @@ public class TimerScript : MonoBehaviour {
         isRunning = false;
         timeOut = true;
         _elapsedSeconds = 0.0f;
-        timerTextMesh.text = "0:000";
+        timerText.text = "0:000";
 
     }
    
@@ -80,7 +80,7 @@ public class TimerScript : MonoBehaviour {
                     ts.Seconds,
                     ts.Milliseconds
                 );
-                timerTextMesh.text = ourTimerString;
+                timerText.text = ourTimerString;
                 _timeLastUpdate = Time.time;
                 wasRunningLastUpdate = true;
             if(_elapsedSeconds<0.199){
