@@ -551,10 +551,10 @@ public class GameControllerScript : MonoBehaviour
     bool checkPackageAppIsPresent(string package)
     {
         // Uses Unity's Android Java bridge to get the current activity's PackageManager.
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca =  up.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity =  unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
-        AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 
         // The installed packages are walked one by one; the result is true as soon as a package
         // name equals the one asked for, and false if none does.
